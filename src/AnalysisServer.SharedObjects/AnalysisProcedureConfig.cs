@@ -68,7 +68,7 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects
         {
             if (File.Exists(pathToJson))
             {
-                AnalysisProcedureConfig procedureConfig = TdmJsonConverter.DeserializeObject<AnalysisProcedureConfig>(pathToJson);
+                AnalysisProcedureConfig procedureConfig = NewFromJson(pathToJson);
                 return procedureConfig.CreateJobRef();
             }
             else
