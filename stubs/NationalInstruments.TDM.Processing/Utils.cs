@@ -74,14 +74,9 @@ namespace NationalInstruments.TDM.Processing.Utils.Exceptions
         {
         }
 
-        public ProcessingException(string where, string what, string message, Exception innerException) : base(message, innerException)
+        public ProcessingException(string where, string what, string message, Exception innerException) : base($"{where} {what}: {message}", innerException)
         {
-            Where = where;
-            What = what;
         }
-
-        public string Where { get; }
-        public string What { get; }
     }
 
     public class ProcessingClientException : Exception
