@@ -35,7 +35,7 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects.Example
             });
             config.WriteConfigToFile();
 
-            string pathToSettings = AsConfiguration.GetInstanceSettingsFile(config.Info.EnvironmentId.ToString(), out bool exists);
+            string pathToSettings = AsConfiguration.GetInstanceSettingsFile(config.Info.EnvironmentId.ToString(), out _);
             Console.WriteLine("Configuration file: " + pathToSettings);
             Console.WriteLine("Analysis procedures read back:");
             Console.WriteLine(AsInstanceConfig.NewFromJson(pathToSettings).AnalysisProceduresToJson());
