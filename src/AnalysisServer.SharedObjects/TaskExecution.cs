@@ -42,9 +42,9 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects
         {
             return TdmJsonConverter.SerializeObject(this);
         }
-        public static InformationAuditInfo NewFromJson(string json)
+        public static TaskExecutionJson NewFromJson(string json)
         {
-            return TdmJsonConverter.DeserializeObject<InformationAuditInfo>(json);
+            return TdmJsonConverter.DeserializeObject<TaskExecutionJson>(json);
         }
     }
 

@@ -12,13 +12,15 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects.Tests
         [Fact]
         public void TaskExecutionTakesItsJsonFromTheProcedureArguments()
         {
+            ArgumentCollection parameters = new ArgumentCollection();
+            parameters.Add("Limit", true);
             ProcessProcedureArguments input = new ProcessProcedureArguments
             {
                 DataSource = new DataSource { Name = "Source" },
                 Tdq = "query",
-                Parameters = new ArgumentCollection(),
+                Parameters = parameters,
                 ExecutionMode = ExecutionMode.Parallel,
-                DataItems = new List<DataItem> { new DataItem { DataPath = "a.tdms" } },
+                DataItems = new List<DataItem> { new DataItem { DataPath = "a.tdms" }, new DataItem { DataPath = "b.tdms" } },
                 QueryEnable = true
             };
             Guid correlation = Guid.NewGuid();
@@ -32,9 +34,16 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects.Tests
             Assert.Equal("Source", json.CurrentDataSource.Name);
             Assert.Equal("query", json.TDQ);
             Assert.Same(input.Parameters, json.CurrentArguments);
-            Assert.Equal("a.tdms", Assert.Single(json.DataItems).DataPath);
+            Assert.Equal(new[] { "a.tdms", "b.tdms" }, json.DataItems.ConvertAll(item => item.DataPath));
             Assert.True(json.QueryEnable);
-            Assert.Contains("\"TDQ\":\"query\"", json.ToJson());
+
+            TaskExecutionJson readBack = TaskExecutionJson.NewFromJson(json.ToJson());
+
+            Assert.Equal(json.BatchId, readBack.BatchId);
+            Assert.Equal("query", readBack.TDQ);
+            Assert.Equal(new[] { "a.tdms", "b.tdms" }, readBack.DataItems.ConvertAll(item => item.DataPath));
+            Assert.Equal(ExecutionMode.Parallel, readBack.CurrentExecutionMode);
+            Assert.True(readBack.CurrentArguments.ContainsKey("Limit"));
             Assert.True(execution.ParallelMode());
             Assert.Equal(ProcessingStatus.Running, execution.RunBatches.ProcessingStatus);
             Assert.Equal(IAOutcomeStatus.Canceled, execution.RunBatches.OutcomeStatus);
