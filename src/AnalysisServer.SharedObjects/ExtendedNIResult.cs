@@ -11,6 +11,7 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects
         //parse information from already existing NIResult object
         public ExtendedNIResult(NIResult input)
         {
+            this.ItemOffset = input.ItemOffset;
             this.ElementType = input.ElementType;
             this.Id = input.Id;
             this.Name = input.Name;

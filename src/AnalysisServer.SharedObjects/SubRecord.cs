@@ -25,6 +25,8 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects
                 ConnectionString = input.ConnectionString,
                 DataSourceName = input.DataSourceName,
                 PluginName = input.PluginName,
+                SearchSuccessful = input.SearchSuccessful,
+                SearchMessage = input.SearchMessage,
                 Results = input.Results
             };
         }
@@ -37,6 +39,8 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects
             ResultInfo.ConnectionString = input.ConnectionString;
             ResultInfo.DataSourceName = input.DataSourceName;
             ResultInfo.PluginName = input.PluginName;
+            ResultInfo.SearchSuccessful = input.SearchSuccessful;
+            ResultInfo.SearchMessage = input.SearchMessage;
         }
 
         public SubRecord(List<NationalInstruments.TDM.Processing.MessageLibrary.MessageObjects.DataItem> input)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using NationalInstruments.TDM.Processing.MessageLibrary.MessageObjects;
+using NationalInstruments.TDM.Processing.Utils.Exceptions;
 using Xunit;
 
 namespace NationalInstruments.TDM.AnalysisServer.SharedObjects.Tests
@@ -101,6 +102,24 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects.Tests
             Assert.Equal(writtenDetailed, readBack.Info.DetailedStatus);
             Assert.Equal(status, config.Info.Status);
             Assert.Equal(detailed, config.Info.DetailedStatus);
+        }
+
+        [Fact]
+        public void ObjectKeepsItsOwnStatusWhenTheFileCannotBeWritten()
+        {
+            using TempFolder temp = new TempFolder();
+            AsInstanceConfig config = new AsInstanceConfig();
+            config.Info.EnvironmentId = Guid.NewGuid();
+            config.Info.Status = AnalysisServerStatus.Busy;
+            config.Info.DetailedStatus = DetailedStatus.HoldingOnBatches;
+            string path = AsConfiguration.GetInstanceSettingsFile(config.Info.EnvironmentId.ToString(), out _);
+            File.Delete(path);
+            File.CreateSymbolicLink(path, "/dev/full"); // a full disk
+
+            Assert.Throws<ProcessingClientException>(config.WriteConfigToFile);
+
+            Assert.Equal(AnalysisServerStatus.Busy, config.Info.Status);
+            Assert.Equal(DetailedStatus.HoldingOnBatches, config.Info.DetailedStatus);
         }
     }
 }

@@ -47,6 +47,8 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects.Tests
         public void SubRecordFromResultInfoKeepsTheSourceAndItsResults()
         {
             NIResultInfo info = Info();
+            info.SearchSuccessful = false;
+            info.SearchMessage = "query timed out";
 
             SubRecord all = new SubRecord(info);
             SubRecord one = new SubRecord(info.Results[1], info);
@@ -59,6 +61,8 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects.Tests
                 Assert.Equal("conn", record.ResultInfo.ConnectionString);
                 Assert.Equal("TDMS", record.ResultInfo.PluginName);
                 Assert.Equal(DataSourceType.eGroupedView, record.ResultInfo.SourceType);
+                Assert.False(record.ResultInfo.SearchSuccessful);
+                Assert.Equal("query timed out", record.ResultInfo.SearchMessage);
             }
         }
 
@@ -68,7 +72,7 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects.Tests
             NIResultInfo info = Info();
             info.SearchSuccessful = false;
             string json = info.ToJson();
-            NIResult result = new NIResult { ElementType = "file", Id = "7", Name = "n", DataLink = "l", Folder = "f", FileName = "a.tdms", DataPluginName = "TDMS", ChannelGroupName = "g", ChannelName = "c" };
+            NIResult result = new NIResult { ItemOffset = 40, ElementType = "file", Id = "7", Name = "n", DataLink = "l", Folder = "f", FileName = "a.tdms", DataPluginName = "TDMS", ChannelGroupName = "g", ChannelName = "c" };
 
             NIResultInfo readInfo = NIResultInfo.NewFromJson(json);
             ExtendedNIResult extended = new ExtendedNIResult(NIResult.NewFromJson(result.ToJson())) { SubTaskName = "st" };
@@ -81,6 +85,7 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects.Tests
                 extended.ElementType, extended.Id, extended.Name, extended.DataLink, extended.Folder,
                 extended.FileName, extended.DataPluginName, extended.ChannelGroupName, extended.ChannelName
             });
+            Assert.Equal(40, extended.ItemOffset);
             Assert.Equal("st", extended.SubTaskName);
         }
     }

@@ -290,12 +290,17 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects
                     }
                 }
 
-                File.SetAttributes(pathToSettings, FileAttributes.Normal);
-                File.WriteAllText(pathToSettings, this.AllToJson(), Encoding.UTF8);
-
-                //restore the server status
-                Info.Status = status;
-                Info.DetailedStatus = detailedStatus;
+                try
+                {
+                    File.SetAttributes(pathToSettings, FileAttributes.Normal);
+                    File.WriteAllText(pathToSettings, this.AllToJson(), Encoding.UTF8);
+                }
+                finally
+                {
+                    //restore the server status
+                    Info.Status = status;
+                    Info.DetailedStatus = detailedStatus;
+                }
             }
             catch (Exception ex)
             {
