@@ -90,14 +90,14 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects
             };
             switch (AdaptorType)
             {
-                case ("DIAdemNodeWorkerAdaptor"):
-                    job.AdaptorType = ("DIAdemNodeWorkerAdaptor");
+                case "DIAdemNodeWorkerAdaptor":
+                    job.AdaptorType = "DIAdemNodeWorkerAdaptor";
                     break;
-                case ("JupyterNodeWorkerAdaptor"):
-                    job.AdaptorType = ("JupyterNodeWorkerAdaptor");
+                case "JupyterNodeWorkerAdaptor":
+                    job.AdaptorType = "JupyterNodeWorkerAdaptor";
                     break;
                 default:
-                    job.AdaptorType = ("DIAdemNodeWorkerAdaptor");
+                    job.AdaptorType = "DIAdemNodeWorkerAdaptor";
                     break;
             }
             return job;
