@@ -119,7 +119,7 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects
 
         public TaskExecutionRunBatchList()
         {
-            ProcessingStatus = AnalysisServer.SharedObjects.ProcessingStatus.Running;
+            ProcessingStatus = ProcessingStatus.Running;
             OutcomeStatus = IAOutcomeStatus.Canceled;
             Batches = new Dictionary<Guid, TaskExecutionRunBatch>();
             BatchCount = 0;
@@ -146,7 +146,7 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects
             }
             else
             {
-                ProcessingStatus = AnalysisServer.SharedObjects.ProcessingStatus.Running;
+                ProcessingStatus = ProcessingStatus.Running;
             }
 
             if (outcomeSuccessful)
