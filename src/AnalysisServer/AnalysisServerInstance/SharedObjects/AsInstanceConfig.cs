@@ -257,8 +257,7 @@ namespace NationalInstruments.TDM.AnalysisServer.SharedObjects
         {
             try
             {
-                bool fileExists;
-                string pathToSettings = AsConfiguration.GetInstanceSettingsFile(Info.EnvironmentId.ToString(), out fileExists);
+                string pathToSettings = AsConfiguration.GetInstanceSettingsFile(Info.EnvironmentId.ToString(), out _);
 
                 //we want to persist the correct status for the case the app is stopped when busy / holding
                 //once we restart the app, the batches are lost and we can only have the server status at failure state
